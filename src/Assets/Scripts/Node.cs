@@ -1,0 +1,7 @@
+using System.Collections.Generic;
+using UnityEngine;
+
+public interface INode
+{
+    List<GameObject> Output {get;set;}
+}
