@@ -8,13 +8,13 @@ public class Play : MonoBehaviour
 {
     [SerializeField] GameObject truc;
     [SerializeField][Tooltip("Il n'y a pas de Kokumo dans ce village, non. Kokumo? Non...")] int zingzing3000;
-    Button b;
+    Button button;
 
     // Start is called before the first frame update
     void Start()
     {
-        b = gameObject.GetComponent<Button>();
-        b.onClick.AddListener(PlayPlay);
+        button = gameObject.GetComponent<Button>();
+        button.onClick.AddListener(StartGame);
     }
 
     // Update is called once per frame
@@ -22,8 +22,8 @@ public class Play : MonoBehaviour
     {
     }
 
-    void PlayPlay(){
-        b.interactable = false;
+    void StartGame(){
+        button.interactable = false;
         StartCoroutine(Animation());
         SceneManager.LoadSceneAsync(zingzing3000);
     }
