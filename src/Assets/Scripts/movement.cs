@@ -33,7 +33,7 @@ public class movement : MonoBehaviour
 
     
 
-    void moveLeft(int axis)
+    void moveRight(int axis)
     {
         gameObject.transform.position = gameObject.transform.position + (new Vector3(1, 0, 0) * axis);
     }
@@ -45,8 +45,8 @@ public class movement : MonoBehaviour
             move = true;
             if(Input.GetKey(KeyCode.W)) moveForward(1);
             else if(Input.GetKey(KeyCode.S)) moveForward(-1);
-            else if(Input.GetKey(KeyCode.A)) moveLeft(-1);
-            else if(Input.GetKey(KeyCode.D)) moveLeft(1);
+            else if(Input.GetKey(KeyCode.A)) moveRight(-1);
+            else if(Input.GetKey(KeyCode.D)) moveRight(1);
             else move = false;
 
             a.SetBool("Move", move);
