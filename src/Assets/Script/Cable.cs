@@ -61,8 +61,8 @@ public class Cable : MonoBehaviour
                 Vector3 currentPos = gameObject.transform.position;
 
                 //On genere jusqu'a ce qu'on est a la meme position que le point d'arriver.
-                List<GameObject> b2 = new List<GameObject>();
-                List<GameObject> b1 = new List<GameObject>();
+                List<GameObject> zCubes = new List<GameObject>();
+                List<GameObject> xCubes = new List<GameObject>();
 
                 int total = (int)Mathf.Round(Mathf.Abs((currentPos.x - objPos.x)) / PinSize);
                 int dir = (currentPos.x < objPos.x) ? 1 : -1;
@@ -71,7 +71,7 @@ public class Cable : MonoBehaviour
 
                     GameObject g = Instantiate(cube);
                     g.transform.position = new Vector3(currentPos.x + (PinSize * dir) * j, 1, currentPos.z);
-                    b1.Add(g);
+                    xCubes.Add(g);
 
                 }
 
@@ -80,19 +80,18 @@ public class Cable : MonoBehaviour
 
                 total = (int)Mathf.Round(Mathf.Abs((currentPos.z - objPos.z)) / PinSize);
                 dir = (currentPos.z < objPos.z) ? 1 : -1;
-                int i = AlreadyGenCube[gameObject][output].Count;
                 for (int j = 0; j < total + 1; j++)
                 {
 
                     GameObject g = Instantiate(cube);
                     g.transform.position = new Vector3(objPos.x, 1, currentPos.z + (PinSize * dir) * j);
-                    b2.Insert(0, g);
+                    zCubes.Insert(0, g);
                 }
 
-                b2.Reverse();
+                zCubes.Reverse();
 
-                AlreadyGenCube[gameObject][output].AddRange(b1);
-                AlreadyGenCube[gameObject][output].AddRange(b2);
+                AlreadyGenCube[gameObject][output].AddRange(xCubes);
+                AlreadyGenCube[gameObject][output].AddRange(zCubes);
             }
         }
 
