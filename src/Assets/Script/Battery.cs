@@ -152,7 +152,7 @@ public class Battery : MonoBehaviour
 
 
 
-        switch (percentage - percentage / 10 * 10)
+        switch (percentage % 10)
         {
             case 0:
                 SecondNumber[0].GetComponent<MeshRenderer>().material.color = on;
